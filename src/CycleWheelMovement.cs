@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class CycleWheelMovement : MonoBehaviour
+{
+
+	public GameObject WheelFront;
+	public GameObject WheelBack;
+	public GameObject cycleWheelFront;
+	public GameObject cycleWheelBack;
+
+
+	public GameObject[] bikes;
+	void Start()
+	{
+		showBikeMesh();
+	}
+
+	void Update()
+	{
+		// Copies world rotation from the driving wheels to the visible wheels every frame.
+		cycleWheelBack.transform.eulerAngles = WheelBack.transform.eulerAngles;
+		cycleWheelFront.transform.eulerAngles = WheelFront.transform.eulerAngles;
+	}
+
+	void showBikeMesh()
+	{
+		
+		for (int i = 0; i < bikes.Length; i++)
+		{
+			// Compared with the 0-based index, so bikes[currentBike] is the one shown.
+			if (i == GameConstant.currentBike)
+			{
+				HideMesh(bikes[i].transform, true);
+			}
+			else
+			{
+				HideMesh(bikes[i].transform, false);
+			}
+		}
+	}
+	void HideMesh(Transform obj, bool flag)
+	{
+
+		// Meshes named steer keep their state, cycleHandle is always hidden, and recursion covers
+		// every descendant.
+		if (obj.GetComponent<MeshRenderer>() != null && !obj.name.Equals("steer") )
+		{
+			obj.GetComponent<MeshRenderer>().enabled = flag;
+
+			if (obj.name.Equals("cycleHandle") )
+			{
+				obj.GetComponent<MeshRenderer>().enabled = false;
+			}
+		}
+
+		int childCount = obj.childCount;
+		if (childCount > 0)
+		{
+			for (int i = 0; i < childCount; i++)
+			{
+				HideMesh(obj.GetChild(i), flag);
+			}
+		}
+
+	}
+}
