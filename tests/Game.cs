@@ -1,0 +1,24 @@
+using UnityEngine;
+using Xunit;
+
+// The engine stand-in is static, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Shared by the tests: a fresh start of the game in the named scene.</summary>
+public static class Game
+{
+    public static void Start(string scene = "")
+    {
+        Host.Reset(scene);
+        GameConstant.IsFreeMode = false;
+        GameConstant.currentPlayer = 1;
+        GameConstant.currentBike = 1;
+        GameConstant.currentLevel = 1;
+        GameConstant.sceneToLoad = "GamePlayForest";
+        GameConstant.totalPoliceMen = 0;
+        GameConstant.policeCountOnPoint = 0;
+        GameConstant.totalKills = 0;
+    }
+
+    public static GameObject Make(string name, Transform parent = null, bool active = true) => ForestLevel.Make(name, parent, active);
+}
