@@ -27,8 +27,8 @@ public class CycleWheelMovement : MonoBehaviour
 		
 		for (int i = 0; i < bikes.Length; i++)
 		{
-			// Compared with the 0-based index, so bikes[currentBike] is the one shown.
-			if (i == GameConstant.currentBike)
+			// currentBike is 1-based, so bikes[currentBike - 1] is the one shown.
+			if (i == GameConstant.currentBike - 1)
 			{
 				HideMesh(bikes[i].transform, true);
 			}

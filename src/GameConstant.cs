@@ -23,7 +23,7 @@ public static class GameConstant
 	public static int currentLevel = 1;
 	public static int currentPlayer = 1;
 	/// <summary>
-	/// BicycleSelection reads this 1-based and CycleWheelMovement 0-based.
+	/// 1-based, as truckSelection saves it and BicycleSelection and CycleWheelMovement read it.
 	/// </summary>
 	public static int currentBike = 1;
 

@@ -335,11 +335,11 @@ public class truckSelection : MonoBehaviour
         {
             if (ID.Equals(GameConstant.unlockallcycles))
             {
-                // Unlock-all sets every "Player" key to 1 and clears lockStatus, so no entry shows
-                // the buy dialogue until the next reload of lock state.
+                // Unlock-all sets every key of this screen ("Player" or "Bike") to 1 and clears
+                // lockStatus, so no entry shows the buy dialogue.
                 for (int i = 0; i < trucks.Length; i++)
                 {
-                    string name = "Player" + (i + 1);
+                    string name = (IsPlayerSelection ? "Player" : "Bike") + (i + 1);
                     PlayerPrefs.SetInt(name, 1);
                     lockStatus[i] = false;
                 }

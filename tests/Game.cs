@@ -20,5 +20,8 @@ public static class Game
         GameConstant.totalKills = 0;
     }
 
+    public static T Add<T>(string name, Transform parent = null, bool active = true) where T : Component, new() =>
+        Make(name, parent, active).AddComponent<T>();
+
     public static GameObject Make(string name, Transform parent = null, bool active = true) => ForestLevel.Make(name, parent, active);
 }
