@@ -17,8 +17,7 @@ public class ForestLevel
 
     public ForestLevel(int checkpoints = 3)
     {
-        Make("SoundManager").AddComponent<SoundManager>().sounds = Enum.GetNames(typeof(SoundManager.NameOfSounds))
-            .Select(n => Make(n + " Sound").AddComponent<AudioSource>()).ToArray();
+        MakeSoundManager();
         Make("Checkpoint Sound").AddComponent<AudioSource>();
 
         players = Make("Players");
@@ -67,6 +66,14 @@ public class ForestLevel
             Host.Frame(0.02f);
             bicycle.transform.position = bicycle.transform.position - new Vector3(0f, 0f, 10f * Time.deltaTime);
         }
+    }
+
+    /// <summary>The scene's SoundManager, with one AudioSource for each of its sounds.</summary>
+    public static SoundManager MakeSoundManager()
+    {
+        SoundManager sounds = Make("SoundManager").AddComponent<SoundManager>();
+        sounds.sounds = Enum.GetNames(typeof(SoundManager.NameOfSounds)).Select(n => Make(n + " Sound").AddComponent<AudioSource>()).ToArray();
+        return sounds;
     }
 
     /// <summary>A new object, under the parent if one is given.</summary>
