@@ -76,11 +76,12 @@ public class ForestLevel
         return sounds;
     }
 
-    /// <summary>A new object, under the parent if one is given.</summary>
+    /// <summary>A new object, at the place of its parent if one is given.</summary>
     public static GameObject Make(string name, Transform parent = null, bool active = true)
     {
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
+        go.transform.localPosition = Vector3.zero;
         go.SetActive(active);
         return go;
     }

@@ -45,7 +45,7 @@ public class CheckInScript : MonoBehaviour
 
 	void ActivatePoliceMan(int index)
 	{
-		if (index < policemen.Length)
+		if (index <= policemen.Length)
 		{
 			// Turns the 1-based number into an array position.
 			policemen[index - 1].SetActive(true);
@@ -54,7 +54,7 @@ public class CheckInScript : MonoBehaviour
 
 	void DeactivatePoliceMan(int index)
 	{
-		if (index < policemen.Length)
+		if (index <= policemen.Length)
 		{
 			policemen[index - 1].SetActive(false);
 		}

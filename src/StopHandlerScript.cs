@@ -276,7 +276,10 @@ public class StopHandlerScript : MonoBehaviour {
     {
         
             yield return new WaitForSeconds(delay - 1);
-        
+        if (FindObjectOfType<AdsSDKManager>() != null)
+        {
+            FindObjectOfType<AdsSDKManager>().ShowAdd();
+        }
     }
 
 }
