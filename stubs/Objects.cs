@@ -31,9 +31,8 @@ namespace UnityEngine
 
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
-        public static void Destroy(Object obj, float t) => Host.ScheduleDestroy(obj, t);
+        /// <summary>The object goes at the end of the frame, or t seconds of scaled time later.</summary>
+        public static void Destroy(GameObject obj, float t = 0f) => Host.ScheduleDestroy(obj, t);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Host.Clone(original as GameObject, position, rotation) as T;
