@@ -66,5 +66,6 @@ public class DamageManager : MonoBehaviour
 	{
 		yield return new WaitForSeconds(5);
 		GP.showGameOver();
+		Time.timeScale = 0;
 	}
 }

@@ -177,6 +177,9 @@ public class gamePlay : MonoBehaviour {
             currentLevelTime = 30f;
             InvokeRepeating("timeChekker", 0f, 1f);
             watchVideo.SetActive(false);
+            if (SceneManager.GetActiveScene().name == "HeliCopterMode") {
+                Chopper.SetActive(true);
+            }
         }
     }
 

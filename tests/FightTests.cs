@@ -93,6 +93,9 @@ public class FightTests
 		Host.Run(3f);
 		Assert.True(f.levelComplete.activeSelf);
 		Assert.Equal(1, PlayerPrefs.GetInt("RateCountGP"));
+		string timer = f.timer.text;
+		Host.Run(3f);
+		Assert.Equal(timer, f.timer.text);
 	}
 
 	static void AssertFailsAfter(ForestLevel f, float seconds)

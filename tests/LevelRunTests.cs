@@ -96,6 +96,12 @@ public class LevelRunTests
 		Assert.False(f.pause.activeSelf);
 		Assert.True(f.gamePlay.Chopper.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
+		f.gamePlay.GameFail();
+		Assert.False(f.gamePlay.Chopper.activeSelf);
+		AdsSDKManager.nextVideoAnswer = VideoResult.success;
+		Add<AdsSDKManager>("Ads");
+		f.gamePlay.WatchVideoToHavetime();
+		Assert.True(f.gamePlay.Chopper.activeSelf);
 
 		foreach (var (button, scene) in new[] { ("restart", "GamePlayForest"), ("TrainModerestart", "Train_Mode"),
 			("HeliCopterModerestart", "HeliCopterMode"), ("levels", "LevelSelection"), ("PlayerSelectionMenu", "PlayerSelection"),
