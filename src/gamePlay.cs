@@ -326,14 +326,15 @@ public class gamePlay : MonoBehaviour {
     }
 
     /// <summary>
-    /// Raised by either level handler's OnTaskComplete; it unlocks the next level of the current
-    /// scene's mode.
+    /// Raised by either level handler's OnTaskComplete; it stops the countdown and unlocks the
+    /// next level of the current scene's mode.
     /// </summary>
     public void showGameOver () {
         if (SceneManager.GetActiveScene().name == "HeliCopterMode") {
             Chopper.SetActive(false);
         }
         SoundManager.PlaySound(SoundManager.NameOfSounds.LevelComplete);
+        CancelInvoke("timeChekker");
         GamePlayControlsRobot.SetActive(false);
         LevelComplete.SetActive(true);
         int LevelsUnlocked;
