@@ -163,7 +163,7 @@ public class StopHandlerScript : MonoBehaviour {
         
             for (int i = 0; i < GameConstant.totalPoliceMen; i++)
             {
-                GameObject policeMan = Instantiate(PoliceManPrefab, SpawnPosition.position, Quaternion.identity) as GameObject;
+                GameObject policeMan = Instantiate(PoliceManPrefab, SpawnPosition.position, Quaternion.identity);
                 policeMan.GetComponent<MoveTowardsTarget>().enabled = true;
                 policeMan.GetComponent<MoveTowardsTarget>().target = newTarget;
                 policeMan.GetComponent<MoveTowardsTarget>().speed = 1;
