@@ -13,7 +13,7 @@ public class trafficHandler : MonoBehaviour
     SWS.splineMove sm;
     float distance;
 
-    bool flag;
+    bool isPaused;
 
     // Use this for initialization
     void Start()
@@ -34,14 +34,14 @@ public class trafficHandler : MonoBehaviour
         if (distance < 20)
         {
             sm.Pause(0.0f);
-            flag = true;
+            isPaused = true;
         }
         else
         {
-            // The flag makes Resume run once per pause instead of every frame.
-            if (flag)
+            // isPaused makes Resume run once per pause instead of every frame.
+            if (isPaused)
             {
-                flag = false;
+                isPaused = false;
                 sm.Resume();
             }
         }
