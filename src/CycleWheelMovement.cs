@@ -30,22 +30,22 @@ public class CycleWheelMovement : MonoBehaviour
 			// currentBike is 1-based, so bikes[currentBike - 1] is the one shown.
 			if (i == GameConstant.currentBike - 1)
 			{
-				HideMesh(bikes[i].transform, true);
+				SetMeshVisible(bikes[i].transform, true);
 			}
 			else
 			{
-				HideMesh(bikes[i].transform, false);
+				SetMeshVisible(bikes[i].transform, false);
 			}
 		}
 	}
-	void HideMesh(Transform obj, bool flag)
+	void SetMeshVisible(Transform obj, bool visible)
 	{
 
 		// Meshes named steer keep their state, cycleHandle is always hidden, and recursion covers
 		// every descendant.
 		if (obj.GetComponent<MeshRenderer>() != null && !obj.name.Equals("steer") )
 		{
-			obj.GetComponent<MeshRenderer>().enabled = flag;
+			obj.GetComponent<MeshRenderer>().enabled = visible;
 
 			if (obj.name.Equals("cycleHandle") )
 			{
@@ -58,7 +58,7 @@ public class CycleWheelMovement : MonoBehaviour
 		{
 			for (int i = 0; i < childCount; i++)
 			{
-				HideMesh(obj.GetChild(i), flag);
+				SetMeshVisible(obj.GetChild(i), visible);
 			}
 		}
 
